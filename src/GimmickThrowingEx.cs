@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GimmickThrowingEx : MonoBehaviour {
+	public float speed = 1.5f;
+	public float radius = 6f;
+}

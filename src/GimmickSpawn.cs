@@ -26,6 +26,8 @@ public class GimmickSpawn : MonoBehaviour {
 	private float stageWidth;
 
 	private static GimmickSpawn instance = null;
+	public const int STAGE_RATE_DIVISIONS = 10;
+	public const float STAGE_RATE = 1f / STAGE_RATE_DIVISIONS;
 	private int[] gainItemCntArray;
 
 	public bool IsEndless {
@@ -238,6 +240,9 @@ public class GimmickSpawn : MonoBehaviour {
 		waveComponent.SetSpawnedNum(spawnedNum);
 		if(waveComponent.isNotFrontBg) {
 			GameObject.Find ("Front").GetComponent<BgFront> ().DestroyEndLandmarkBg (spawnPos);
+		}
+		if(waveComponent.isEnd) {
+			BgManager.Instance.End();
 		}
 		wave.transform.parent = transform;
 		foreach (Item item in getSpawnedItemList(getWaveId())) {

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public sealed class ConsoleLogger
+{
+	public static void Log(object message) {
+		Debug.Log(message);
+	}
+
+	public static void LogError(object message) {
+		Debug.LogError(message);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// NOTE ON/OFFされるだけ
+public class GUIFilmGrain : MonoBehaviour
+{
+}

@@ -1,0 +1,3 @@
+public enum WindType {
+	straight, bended, up, down
+}

@@ -46,7 +46,7 @@ public static class EndingScene
 		for (int i = 0; i < roller.credits.Length; i++) {
 			GameObject credit = Scenes.Child(roller.gameObject, "Credit" + i, 0f, 1f);
 			credit.SetActive(false);
-			roller.credits[i] = Scenes.Art(credit, 4f, 1f);
+			roller.credits[i] = credit.AddComponent<SpriteRenderer>();
 		}
 	}
 

@@ -61,10 +61,7 @@ public static class Scenes
 		GameObject root = Child(null, name, 640f, 360f);
 		root.AddComponent<UICamera>();
 		GameObject go = Child(root, "Fader", 0f, 0f);
-		UISprite sprite = go.AddComponent<UISprite>();
-		sprite.color = Color.black;
-		sprite.width = 1280;
-		sprite.height = 720;
+		go.AddComponent<UISprite>().color = Color.black;
 		TweenAlpha tween = go.AddComponent<TweenAlpha>();
 		tween.from = 1f;
 		tween.to = 0f;

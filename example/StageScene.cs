@@ -76,14 +76,16 @@ public static class StageScene
 		Scenes.Set(birst, "radius", 1.5f);
 
 		GameObject wave3 = Wave("Wave3", 24f);
-		GimmickBounds bounds = Gimmick<GimmickBounds>(wave3, "Bounds", 6f, 12f);
+		GimmickBounds bounds = Gimmick<GimmickBounds>(wave3, "Bounds", 6f, 14f);
 		bounds.gameObject.AddComponent<Rigidbody2D>();
-		Scenes.Set(bounds, "velocity", new Vector2(-1f, -3f));
+		Scenes.Set(bounds, "velocity", new Vector2(-1f, -1f));
 		Scenes.Set(bounds, "bounce", 1f);
 		Gimmick<GimmickThrowing>(wave3, "Throwing", 10f, 3f);
 		Gimmick<GimmickThrowing>(wave3, "ThrowingEx", 16f, 3f).gameObject.AddComponent<GimmickThrowingEx>();
 		Gimmick<GimmickCollisionDestroy>(wave3, "CollisionDestroy", 14f, 8f);
-		Scenes.Set(Gimmick<Gimmickmoorning>(wave3, "moorning", 20f, 12f), "up", false);
+		Gimmickmoorning moorning = Gimmick<Gimmickmoorning>(wave3, "moorning", 20f, 12f);
+		Scenes.Set(moorning, "up", false);
+		Scenes.Set(moorning, "curveStrong", 0.1f);
 		Gimmick<GimmickAnimStartRand>(wave3, "AnimStartRand", 22f, 2f).gameObject.AddComponent<Animator>();
 
 		if (tutorial) {
@@ -259,7 +261,7 @@ public static class StageScene
 		GameObject content = Scenes.Child(progress, "Content", 0f, 0f);
 		content.SetActive(false);
 		Scenes.Widget(content, "BarFill", 0f, 100f).width = 600;
-		Scenes.Widget(content, "Cursor", -300f, 140f);
+		Scenes.Child(content, "Cursor", -300f, 140f);
 		GameObject dots = Scenes.Child(content, "Dots", 0f, 60f);
 		for (int i = 0; i < 10; i++) {
 			TweenAlpha dot = Scenes.Widget(dots, "Dot" + i, -270f + 60f * i, 0f).gameObject.AddComponent<TweenAlpha>();

@@ -12,7 +12,6 @@ public static class StageSelectScene
 		background.AddComponent<UI2DSprite>();
 		background.AddComponent<GUIBackgroundFlicker>();
 		GameObject cursor = Scenes.Child(gui, "Cursor", 0f, -300f);
-		cursor.AddComponent<UISprite>();
 
 		GameObject grain = Scenes.Child(null, "FilmGrain", 0f, 0f);
 		grain.AddComponent<MeshRenderer>();
@@ -27,7 +26,7 @@ public static class StageSelectScene
 		Scenes.Child(card, "UnfocusedFilter", 0f, 0f).AddComponent<SpriteRenderer>();
 		GameObject button = Scenes.Child(card, "CutsceneButton", 0f, -2.3f);
 		button.SetActive(false);
-		Scenes.Art(button, 1.5f, 0.6f);
+		button.AddComponent<SpriteRenderer>();
 		button.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 0.6f);
 		button.AddComponent<StageSelectCutsceneButton>();
 

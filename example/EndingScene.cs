@@ -7,13 +7,8 @@ public static class EndingScene
 		Scenes.MainCamera(0f, 0f, 5f).gameObject.AddComponent<Animator>().enabled = false;
 		GUIScreenFader fader = Scenes.Fader(Scenes.UIRoot("GUIEnding"));
 
-		GameObject homeless = Scenes.Child(null, "homeless", -4f, -2f);
-		OpeningCharacterController walker = homeless.AddComponent<OpeningCharacterController>();
-		walker.MAX_SPEED = 1.5f;
-		walker.ACC = 1.5f;
-		walker.DACC = 3f;
-		homeless.AddComponent<Rigidbody2D>();
-		homeless.AddComponent<BoxCollider2D>().size = new Vector2(1f, 2f);
+		OpeningCharacterController walker = Scenes.Walker("homeless", -4f, -2f);
+		GameObject homeless = walker.gameObject;
 
 		GameObject pigeon = Scenes.Child(null, "pigeon", 3f, 3f);
 		pigeon.SetActive(false);

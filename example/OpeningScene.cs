@@ -11,13 +11,7 @@ public static class OpeningScene
 		Scenes.Child(background, "cave", 0f, 0f);
 		Scenes.Child(background, "shore", 0f, 0f).SetActive(false);
 
-		GameObject boy = Scenes.Child(null, "boy", -6f, -3.3f);
-		OpeningCharacterController walker = boy.AddComponent<OpeningCharacterController>();
-		walker.MAX_SPEED = 1.5f;
-		walker.ACC = 1.5f;
-		walker.DACC = 3f;
-		boy.AddComponent<Rigidbody2D>();
-		boy.AddComponent<BoxCollider2D>().size = new Vector2(1f, 2f);
+		GameObject boy = Scenes.Walker("boy", -6f, -3.3f).gameObject;
 		SkeletonAnimation skeleton = Scenes.Child(boy, "skeleton", 0f, 0f).AddComponent<SkeletonAnimation>();
 		Scenes.Child(boy, "glow", 0f, 0f).AddComponent<Animator>();
 		Scenes.Child(boy, "aura", 0f, 0f).AddComponent<Animator>();

@@ -93,6 +93,18 @@ public static class Scenes
 		return button;
 	}
 
+	// a character that walks when sent BeginMoving, with a body for the scene's triggers
+	public static OpeningCharacterController Walker(string name, float x, float y) {
+		GameObject go = Child(null, name, x, y);
+		OpeningCharacterController walker = go.AddComponent<OpeningCharacterController>();
+		walker.MAX_SPEED = 1.5f;
+		walker.ACC = 1.5f;
+		walker.DACC = 3f;
+		go.AddComponent<Rigidbody2D>();
+		go.AddComponent<BoxCollider2D>().size = new Vector2(1f, 2f);
+		return walker;
+	}
+
 	public static void Winds(windManager winds) {
 		winds.straightWindPrefab = Wind("StraightWind");
 		winds.bendedWindPrefab = Wind("BendedWind");

@@ -289,4 +289,32 @@ public class JobTests
 		Play.Wait(1f);
 		Assert.False(wind);
 	}
+
+	[Fact]
+	public void Job16_RenderingLayersRandomAnimStartAndDestroyOnContact() {
+		Play.Load("Stage1Scene");
+		GameObject art = new GameObject("Art");
+		SpriteRenderer sprite = art.AddComponent<SpriteRenderer>();
+		SetRenderingLayer layer = art.AddComponent<SetRenderingLayer>();
+		layer.sortingLayerName = "wind";
+		layer.layerNum = 3;
+		SetRenderingLayerEveryFrame everyFrame = new GameObject("Trail").AddComponent<SetRenderingLayerEveryFrame>();
+		everyFrame.gameObject.AddComponent<TrailRenderer>();
+		everyFrame.sortingLayerName = "front";
+		everyFrame.layerNum = 5;
+		EngineLoop.Frame();
+		Assert.Equal("wind", sprite.sortingLayerName);
+		Assert.Equal(3, sprite.sortingOrder);
+		everyFrame.layerNum = 6;
+		EngineLoop.Frame();
+		Assert.Equal(6, everyFrame.GetComponent<TrailRenderer>().sortingOrder);
+
+		Play.UntilPlaying();
+		Play.Wait(11f);
+		Assert.Equal("start", GameObject.Find("AnimStartRand").GetComponent<Animator>().Triggers[0]);
+		GameObject breakable = GameObject.Find("CollisionDestroy");
+		breakable.transform.position = GameObject.Find("Hanger").transform.position;
+		Play.Wait(0.3f);
+		Assert.False(breakable);
+	}
 }

@@ -3,23 +3,20 @@ using UnityEngine;
 public class CharacterInput : MonoBehaviour {
 
 	public int HoldingHandlerIndex {
-		get {
-			TouchHandler[] handlers = TouchManager.Instance.TouchHandlers;
-			for(int i = 0; i < handlers.Length; i++) {
-				if(handlers[i].Holding && !handlers[i].TouchedGUI()) return i;
-			}
-			return -1;
-		}
+		get { return findHandler(true); }
 	}
 
 	public int XInputHandlerIndex {
-		get {
-			TouchHandler[] handlers = TouchManager.Instance.TouchHandlers;
-			for(int i = 0; i < handlers.Length; i++) {
-				if(handlers[i].Dragging && !handlers[i].TouchedGUI()) return i;
-			}
-			return -1;
+		get { return findHandler(false); }
+	}
+
+	// 指がGUIの上にない、ホールド中(またはドラッグ中)のハンドラ
+	private int findHandler(bool holding) {
+		TouchHandler[] handlers = TouchManager.Instance.TouchHandlers;
+		for(int i = 0; i < handlers.Length; i++) {
+			if((holding ? handlers[i].Holding : handlers[i].Dragging) && !handlers[i].TouchedGUI()) return i;
 		}
+		return -1;
 	}
 
 	public void Update() {

@@ -5,22 +5,15 @@ using System.Collections.Generic;
 namespace UnityEngine {
 
 	public static class PlayerPrefs {
-		static Dictionary<string, object> prefs = new Dictionary<string, object>();
-		public static int GetInt(string key, int defaultValue = 0) { object v; return prefs.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { object v; return prefs.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static string GetString(string key, string defaultValue = "") { object v; return prefs.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
+		static Dictionary<string, int> prefs = new Dictionary<string, int>();
+		public static int GetInt(string key, int defaultValue = 0) { int v; return prefs.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void SetFloat(string key, float value) { prefs[key] = value; }
-		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
 		public static void Save() { }
 	}
 
 	public static class Debug {
 		public static void Log(object message) { Console.Out.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Out.WriteLine(message); }
 		public static void LogError(object message) { Console.Out.WriteLine("ERROR: " + message); }
 		public static void LogException(Exception exception) { Console.Out.WriteLine(exception); }
 	}

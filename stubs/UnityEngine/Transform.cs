@@ -36,11 +36,6 @@ namespace UnityEngine {
 			set { angle = value.eulerAngles.z - (par == null ? 0f : par.WorldAngle); }
 		}
 
-		public Quaternion localRotation {
-			get { return Quaternion.Euler(0f, 0f, angle); }
-			set { angle = value.eulerAngles.z; }
-		}
-
 		public Vector3 eulerAngles {
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }

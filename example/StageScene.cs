@@ -202,12 +202,12 @@ public static class StageScene
 		character.SMALL_RECOVERY_EFFECT = Scenes.Child(effects, "SmallRecovery", 0f, 0f).AddComponent<ParticleSystem>();
 		character.LARGE_RECOVERY_EFFECT = Scenes.Child(effects, "LargeRecovery", 0f, 0f).AddComponent<ParticleSystem>();
 
-		// the boy under the umbrella: his box reaches below y = 0 when the character sits at its ground clamp (0.575)
-		GameObject hanger = Scenes.Child(sprite, "Hanger", 0f, -0.8f);
+		// the boy under the umbrella: his box ends 0.5 below the character, so at the ground clamp (0.575) it clears the ground
+		GameObject hanger = Scenes.Child(sprite, "Hanger", 0f, -0.2f);
 		hanger.AddComponent<Hanger>();
 		hanger.AddComponent<SkeletonAnimation>();
 		hanger.AddComponent<HangerAnimation>();
-		hanger.AddComponent<BoxCollider2D>().size = new Vector2(1f, 1.2f);
+		hanger.AddComponent<BoxCollider2D>().size = new Vector2(1f, 0.6f);
 		hanger.AddComponent<HangerCollision>();
 	}
 

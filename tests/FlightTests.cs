@@ -79,18 +79,18 @@ public class FlightTests
 	[Fact]
 	public void GroundClampHoldsADiveButNotAFall() {
 		Transform boy = Fly();
-		// the boy's box would hit the ground first and stop the dive
-		Play.Find<BoxCollider2D>("Hanger").enabled = false;
 		boy.position = new Vector3(0f, 3f, 0f);
 		Play.Down(640f, 360f);
 		Play.Wait(1.5f);
 		Assert.Equal(0.575f, boy.position.y);
+		Assert.Equal(Character.State.FLOATING, Character.Instance.CharacterState);
+		Assert.Equal(100f, EnergyManager.Instance.Energy);
 		Play.Up(640f, 360f);
 
 		EnergyManager.Instance.DecrementEnergy(100f);
 		Hanger.Instance.Crash(false);
 		Play.Wait(2f);
-		Assert.Equal(Character.State.FALLING, Character.Instance.CharacterState);
-		Assert.True(boy.position.y < 0f);
+		Assert.Equal(Character.State.DEAD, Character.Instance.CharacterState);
+		Assert.True(boy.position.y < 0.575f);
 	}
 }

@@ -8,11 +8,14 @@ public class JobTests
 		return GameObject.Find("Character").transform;
 	}
 
-	// holds a finger down so the character dives into the ground until it is dead
-	static void DiveToDeath() {
-		Play.Down(900f, 360f);
-		for (int i = 0; i < 1200 && GameManager.Instance.GameState != GameManager.State.GAME_OVER; i++) EngineLoop.Frame();
-		Play.Up(900f, 360f);
+	// puts an obstacle on the boy until his energy is gone, then moves it away: he falls and the ground ends the game
+	static void HitToDeath(string obstacle) {
+		Transform hanger = GameObject.Find("Hanger").transform;
+		Transform gimmick = GameObject.Find(obstacle).transform;
+		for (int i = 0; i < 1200 && GameManager.Instance.GameState != GameManager.State.GAME_OVER; i++) {
+			gimmick.position = EnergyManager.Instance.Energy > 0f ? hanger.position : new Vector3(0f, 100f, 0f);
+			EngineLoop.Frame();
+		}
 	}
 
 	[Fact]
@@ -160,7 +163,7 @@ public class JobTests
 		Play.Wait(1f);
 		Assert.Equal(0.9f, GameObject.Find("EnergyBar").GetComponent<UISprite>().fillAmount, 2);
 
-		DiveToDeath();
+		HitToDeath("Dynamick");
 		Assert.Equal(Character.State.DEAD, Character.Instance.CharacterState);
 		Play.Wait(3f);
 		Assert.True(GameObject.Find("ProgressDisplay").activeSelf);
@@ -172,7 +175,7 @@ public class JobTests
 		Play.Load("Stage1Scene", 0);
 		Play.UntilPlaying();
 		Play.Wait(6f);
-		DiveToDeath();
+		HitToDeath("Homing");
 		Play.Wait(3f);
 		Assert.Null(GameObject.Find("AdPlay"));
 		ADCAdManager.Instance.SetVideoAvailable(true);

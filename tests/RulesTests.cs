@@ -47,7 +47,7 @@ public class RulesTests
 		Play.Wait(1.1f);
 		Assert.Equal(0f, EnergyManager.Instance.Energy);
 		Assert.Equal(Character.State.FALLING, Character.Instance.CharacterState);
-		Play.Wait(1f);
+		Play.Wait(1.5f);
 		Assert.Equal(Character.State.DEAD, Character.Instance.CharacterState);
 		Assert.Equal(GameManager.State.GAME_OVER, GameManager.Instance.GameState);
 		Assert.True(GameObject.Find("ProgressDisplay").activeSelf);

@@ -6,9 +6,7 @@ public class FlightTests
 {
 	// the stage with the character in play and the world held still, so nothing flies into him
 	static Transform Fly() {
-		Play.Load("Stage1Scene");
-		Play.UntilPlaying();
-		BgManager.Instance.IsScroll = false;
+		Play.Fly(0);
 		return Character.Instance.transform;
 	}
 

@@ -73,6 +73,17 @@ public static class Play
 		for (int i = 0; i < 600 && GameManager.Instance.GameState == GameManager.State.WELCOME; i++) EngineLoop.Frame();
 	}
 
+	// the stage in play (continued from a wave when wave > 0) with the world held still; the boy floats at x 0
+	public static void Fly(int wave) {
+		Load("Stage1Scene");
+		if (wave > 0) {
+			LightsPersistence.Instance.LastAchievedWaveId = wave;
+			SceneManager.Instance.LoadScene("Stage1Scene");
+		}
+		UntilPlaying();
+		BgManager.Instance.IsScroll = false;
+	}
+
 	public static string Printed(Action action) {
 		TextWriter was = Console.Out;
 		StringWriter text = new StringWriter();

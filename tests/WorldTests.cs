@@ -5,17 +5,6 @@ using Xunit;
 
 public class WorldTests
 {
-	// the stage in play (continued from a wave when wave > 0) with the world held still; the boy floats at x 0
-	static void Fly(int wave) {
-		Play.Load("Stage1Scene");
-		if (wave > 0) {
-			LightsPersistence.Instance.LastAchievedWaveId = wave;
-			SceneManager.Instance.LoadScene("Stage1Scene");
-		}
-		Play.UntilPlaying();
-		BgManager.Instance.IsScroll = false;
-	}
-
 	static Transform Put(string name, float x, float y) {
 		Transform t = GameObject.Find(name).transform;
 		t.position = new Vector3(x, y, 0f);
@@ -29,7 +18,7 @@ public class WorldTests
 
 	[Fact]
 	public void DashersMoveLeftInRangeSpinnersTurnAndRepetitiveGoesBackAndForth() {
-		Fly(0);
+		Play.Fly(0);
 		Transform dynamick = GameObject.Find("Dynamick").transform, rotate = GameObject.Find("Rotate").transform;
 		Vector3 far = dynamick.position;
 		float turned = rotate.rotation.eulerAngles.z;
@@ -59,7 +48,7 @@ public class WorldTests
 
 	[Fact]
 	public void BulletFliesOnceInRangeAndHomingHeadsForTheBoyThenDrops() {
-		Fly(0);
+		Play.Fly(0);
 		Play.Wait(1.5f);
 		Transform bullet = Put("Bullet", 16f, 14f);
 		Play.Wait(0.5f);
@@ -84,7 +73,7 @@ public class WorldTests
 
 	[Fact]
 	public void CircleGoesRoundAndZigzagWaves() {
-		Fly(0);
+		Play.Fly(0);
 		Transform circle = Put("Circle", 10f, 5f), zigzag = Put("Zigzag", 10f, 10f);
 		Play.Wait(0.5f);
 		At(zigzag, 9f, 8f);
@@ -99,7 +88,7 @@ public class WorldTests
 
 	[Fact]
 	public void StayAndPistonFollowTheirChainsAndExplosionMovesGrowsAndGoes() {
-		Fly(2);
+		Play.Fly(2);
 		Transform stay = GameObject.Find("Stay").transform, piston = GameObject.Find("VerticalPiston").transform;
 		stay.parent.position = new Vector3(5f, 11f, 0f);
 		Transform explosion = Put("Explosion", 5f, 3f);
@@ -127,7 +116,7 @@ public class WorldTests
 
 	[Fact]
 	public void BirstMovesThenSplitsItsParts() {
-		Fly(2);
+		Play.Fly(2);
 		Transform birst = Put("Birst", 10f, 12f);
 		Assert.Equal(4, birst.childCount);
 		Play.Wait(1f);
@@ -149,7 +138,7 @@ public class WorldTests
 
 	[Fact]
 	public void BoundsReversesOnTheGroundAndOnAHit() {
-		Fly(2);
+		Play.Fly(2);
 		Transform bounds = Put("Bounds", 5f, 1.2f);
 		Rigidbody2D body = bounds.GetComponent<Rigidbody2D>();
 		Play.Wait(1f);
@@ -162,7 +151,7 @@ public class WorldTests
 
 	[Fact]
 	public void ThrowingArcsAndStopsAndMoorningCurves() {
-		Fly(2);
+		Play.Fly(2);
 		Transform throwing = Put("Throwing", 5f, 3f), ex = Put("ThrowingEx", -5f, 3f), moorning = Put("moorning", 10f, 12f);
 		Play.Wait(0.5f);
 		At(moorning, 8f, 12f);
@@ -239,7 +228,7 @@ public class WorldTests
 
 	[Fact]
 	public void ContinueStartsAtTheLastAchievedWave() {
-		Fly(2);
+		Play.Fly(2);
 		BgManager.Instance.IsScroll = true;
 		GimmickSpawn spawn = GimmickSpawn.Instance;
 		Assert.Equal("Wave2(Clone)", spawn.transform.GetChild(0).name);
@@ -252,7 +241,7 @@ public class WorldTests
 
 	[Fact]
 	public void CollidersAreOnOnlyOnScreenChildrenToo() {
-		Fly(2);
+		Play.Fly(2);
 		Transform birst = GameObject.Find("Birst").transform;
 		Collider2D body = birst.GetComponent<Collider2D>(), part = birst.GetChild(0).GetComponent<Collider2D>();
 		Assert.False(body.enabled);

@@ -80,7 +80,7 @@ public static class StageScene
 		bounds.gameObject.AddComponent<Rigidbody2D>();
 		Scenes.Set(bounds, "velocity", new Vector2(-1f, -1f));
 		Scenes.Set(bounds, "bounce", 1f);
-		Gimmick<GimmickThrowing>(wave3, "Throwing", 10f, 3f);
+		Scenes.Set(Gimmick<GimmickThrowing>(wave3, "Throwing", 10f, 3f), "direction", GimmickThrowing.Direction.Left);
 		Gimmick<GimmickThrowing>(wave3, "ThrowingEx", 16f, 3f).gameObject.AddComponent<GimmickThrowingEx>();
 		Gimmick<GimmickCollisionDestroy>(wave3, "CollisionDestroy", 14f, 8f);
 		Gimmickmoorning moorning = Gimmick<Gimmickmoorning>(wave3, "moorning", 20f, 12f);

@@ -123,7 +123,7 @@ public class AudioManager : MonoBehaviour
 	private void startFade(float ms, float volume, bool stop) {
 		fadeFrom = bgm.volume;
 		fadeTo = volume;
-		fadeMs = ms;
+		fadeMs = Mathf.Max(ms, float.Epsilon);
 		fadeElapsedMs = 0f;
 		stopOnFaded = stop;
 		nextBgm = null;

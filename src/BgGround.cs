@@ -67,6 +67,10 @@ public class BgGround : BgBase
 			if (endSprite == null && TutorialManager.Instance != null) {
 				TutorialManager.Instance.StageComplete();
 			}
+			if (endSprite == null) {
+				isEndTrigger = false;
+				return;
+			}
 
 			int headId = (this.headId + BgNum - 1) % BgNum;
 			Vector2 vec = bgList[headId].transform.position;

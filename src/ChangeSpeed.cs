@@ -11,11 +11,12 @@ public class ChangeSpeed : MonoBehaviour {
 	void Update () {
 
 		if (Input.GetKeyUp (KeyCode.Alpha0)) {
-			Time.timeScale -= 0.1f;
-			if (Time.timeScale < 0f)
+			float timeScale = Time.timeScale - 0.1f;
+			if (timeScale < 0.1f)
 			{
-				Time.timeScale = 0.1f;
+				timeScale = 0.1f;
 			}
+			Time.timeScale = timeScale;
 			ConsoleLogger.Log ("Time scale: " + Time.timeScale);
 		}
 

@@ -83,9 +83,12 @@ public class CharacterSprite : MonoBehaviour {
 			
 			floatingIdle = characterMovement.FloatingIdle;
 			
-			if(!GameManager.Instance.IsUpdatable()) yield break;
+			if(!GameManager.Instance.IsUpdatable()) {
+				bobbing = false;
+				yield break;
+			}
 			if(direction == 0 && floatingIdle) {
-				bob(rootTr.localPosition.y < 0 ? 1 : -1);
+				if(!bobbing) bob(rootTr.localPosition.y < 0 ? 1 : -1);
 				yield break;
 			}
 			if(direction != 0 && !floatingIdle) {
@@ -117,9 +120,11 @@ public class CharacterSprite : MonoBehaviour {
 				else
 					bob(0);
 			
-			} else if(floatingIdle) {
+			} else if(floatingIdle && !bobbing) {
 				bob(rootTr.localPosition.y < 0 ? 1 : -1);
 			}
+		} else {
+			bobbing = false;
 		}
 	}
 }

@@ -65,6 +65,7 @@ public class CreditRoller : MonoBehaviour {
 		SpriteRenderer[] crdt = credits[creditIndex].gameObject.GetComponentsInChildren<SpriteRenderer>();
 		while(spriteColor.a < 1.0f){
 			Debug.Log("came to fade in" + spriteColor.a);
+			rate = 1.0f/fiTime * Time.deltaTime;
 			spriteColor.a += rate;
 			spriteColor.a = (spriteColor.a > 1.0f)? 1.0f : spriteColor.a;
 			foreach(SpriteRenderer spt in crdt){
@@ -81,6 +82,7 @@ public class CreditRoller : MonoBehaviour {
 		Color spriteColor = Color.white;
 		SpriteRenderer[] crdt = credits[creditIndex].gameObject.GetComponentsInChildren<SpriteRenderer>();
 		while(spriteColor.a > 0.0f){
+			rate = 1.0f/foTime * Time.deltaTime;
 			spriteColor.a -= rate;
 			spriteColor.a = (spriteColor.a > 0.0f)? spriteColor.a : 0.0f;
 			foreach(SpriteRenderer spt in crdt){

@@ -89,7 +89,7 @@ public class GimmickHoming : GimmickBase
         {
             return 90.0f;
         }
-        else if (Equals(forward, Vector2.right))
+        else if (Equals(forward, Vector2.left))
         {
             return 180.0f;
         }

@@ -114,14 +114,15 @@ public class GimmickSpawn : MonoBehaviour {
 		spawnPos = transform.position.x;
 
 		while(spawnPos < CameraWidth+transform.position.x) {
-			if (waves[getWaveId()] == null) {
+			int waveId = getWaveId();
+			if (waves[waveId] == null) {
 				ConsoleLogger.LogError("checkpoint error");
 				return;
 			}
-			GameObject wave = (GameObject)Instantiate(waves[getWaveId()], new Vector3(spawnPos, 0, 0), Quaternion.identity);
+			GameObject wave = (GameObject)Instantiate(waves[waveId], new Vector3(spawnPos, 0, 0), Quaternion.identity);
 			wave.transform.parent = transform;
-			wave.GetComponent<Wave>().SetSpawnedNum(getWaveId());
-			foreach (Item item in getSpawnedItemList(getWaveId())) {
+			wave.GetComponent<Wave>().SetSpawnedNum(waveId);
+			foreach (Item item in getSpawnedItemList(waveId)) {
 				GameObject itemObj = (GameObject)Instantiate(item.prefab,  new Vector3(spawnPos + item.pos.x, item.pos.y, 0), Quaternion.identity);
 				itemObj.transform.parent = wave.transform;
 			}
@@ -141,7 +142,7 @@ public class GimmickSpawn : MonoBehaviour {
 	/// <returns>The current wave identifier.</returns>
 	public int getCurrentWaveId() {
 		float width = 0;
-		int id = 0;
+		int id = stageGimmickNum-1;
 		for(int i = 0; i < stageGimmickNum-1; i++) {
 			width += waves[i].GetComponent<Wave>().width;
 			if(Progress - CameraWidth/2 <= width) {
@@ -235,7 +236,8 @@ public class GimmickSpawn : MonoBehaviour {
 	}
 
 	void spawnGimmick() {
-		GameObject wave = (GameObject)Instantiate(waves[getWaveId()], new Vector3(spawnPos, 0, 0), Quaternion.identity);
+		int waveId = getWaveId();
+		GameObject wave = (GameObject)Instantiate(waves[waveId], new Vector3(spawnPos, 0, 0), Quaternion.identity);
 		Wave waveComponent = wave.GetComponent<Wave> ();
 		waveComponent.SetSpawnedNum(spawnedNum);
 		if(waveComponent.isNotFrontBg) {
@@ -245,7 +247,7 @@ public class GimmickSpawn : MonoBehaviour {
 			BgManager.Instance.End();
 		}
 		wave.transform.parent = transform;
-		foreach (Item item in getSpawnedItemList(getWaveId())) {
+		foreach (Item item in getSpawnedItemList(waveId)) {
 			GameObject itemObj = (GameObject)Instantiate(item.prefab,  new Vector3(spawnPos + item.pos.x, item.pos.y, 0), Quaternion.identity);
 			itemObj.transform.parent = wave.transform;
 		}

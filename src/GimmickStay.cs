@@ -54,7 +54,7 @@ public class GimmickStay : GimmickBase {
 		GoTween goTweenToPos = new GoTween (
 			transform, 
 			time, 
-			new GoTweenConfig ().localPosition (new Vector3 (movePos.x, movePos.y, 0)).setEaseType (GoEaseType.QuadOut)
+			new GoTweenConfig ().localPosition (new Vector3 (basePos.x, basePos.y, 0)).setEaseType (GoEaseType.QuadOut)
 		);
 
 		GoTween goTween = new GoTween (

@@ -50,7 +50,7 @@ public class GimmickThrowing : GimmickBase {
 			break;
 		case Direction.Rihgt:
 			angle += baseSP * Time.deltaTime;
-			pos = new Vector3 (startPos.x - radius, startPos.y, 0) + new Vector3 (radius * Mathf.Cos (angle/180 * Mathf.PI), radius * Mathf.Sin (angle/180 * Mathf.PI), 0);
+			pos = new Vector3 (startPos.x + radius, startPos.y, 0) + new Vector3 (-radius * Mathf.Cos (angle/180 * Mathf.PI), radius * Mathf.Sin (angle/180 * Mathf.PI), 0);
 			break;
 		}
 			

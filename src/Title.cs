@@ -38,6 +38,7 @@ public class Title : MonoBehaviour
 	{
 		if (controllable) {
 			if (TouchManager.Instance.TouchHandlers[0].Pressed) {
+				controllable = false;
 				AudioManager.Instance.FadeOutBgm(250, true);
 				AudioManager.Instance.PlaySfx("UISceneChange", -1.0f, 1.0f);
 				GUITitle.Instance.FadeOut(

@@ -37,7 +37,7 @@ public class uiShowAndFade : MonoBehaviour
 			return;
 
 		} else if (sts == IconState.Out) {
-			iTween.Stop();
+			iTween.Stop(gameObject);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", "fadeInIcon",
 				"from", sprt.color.a, 
@@ -52,7 +52,7 @@ public class uiShowAndFade : MonoBehaviour
 			sts = IconState.In;
 
 		} else if (sts == IconState.Off) {
-			iTween.Stop();
+			iTween.Stop(gameObject);
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"name", "fadeInIcon",
 				"from", sprt.color.a, 
@@ -95,7 +95,7 @@ public class uiShowAndFade : MonoBehaviour
 	}
 
 	void IconOff () {
-		iTween.Stop();
+		iTween.Stop(gameObject);
 		Color color = Color.white;
 		color.a = 0.0f;
 		sprt.color = color;

@@ -27,8 +27,12 @@ public class JobTests
 		Assert.True(bgm.isPlaying);
 		Assert.Null(GameObject.Find("Fader"));
 
-		Play.Tap(640f, 360f);
-		Play.Wait(1f);
+		string printed = Play.Printed(delegate {
+			Play.Tap(640f, 360f);
+			Play.Tap(640f, 360f);
+			Play.Wait(1f);
+		});
+		Assert.Single(printed.Split('\n'), delegate(string line) { return line == "[sound] UISceneChange"; });
 		Assert.Equal("StageSelectScene", Application.loadedLevelName);
 	}
 
@@ -193,6 +197,7 @@ public class JobTests
 	public void Job09_PauseButtonPausesResumeResumesAndTheButtonFades() {
 		Play.Load("Stage1Scene");
 		Play.UntilPlaying();
+		Play.Wait(2f);
 		Play.Tap("Button");
 		Assert.Equal(GameManager.State.PAUSED, GameManager.Instance.GameState);
 		Assert.Equal(0f, Time.timeScale);
@@ -206,6 +211,11 @@ public class JobTests
 		Assert.Null(GameObject.Find("Pause"));
 		Play.Wait(4f);
 		Assert.False(Play.Find<UISprite>("Button").enabled);
+		// the umbrella's bob, cut off by the pause, starts again
+		Transform sprite = CharacterTransform().FindChild("Sprite");
+		float bob = sprite.localPosition.y;
+		Play.Wait(0.5f);
+		Assert.NotEqual(bob, sprite.localPosition.y);
 	}
 
 	[Fact]
@@ -278,9 +288,13 @@ public class JobTests
 	public void Job16_IconShowsHoldsAndFadesAndWindsFadeAway() {
 		Play.Load("Stage1Scene");
 		UISprite icon = Play.Find<UISprite>("HintIcon");
+		UISprite other = ((GameObject)Object.Instantiate(icon.gameObject)).GetComponent<UISprite>();
+		EngineLoop.Frame();
 		icon.GetComponent<uiShowAndFade>().FadeInIcon();
+		other.GetComponent<uiShowAndFade>().FadeInIcon();
 		Play.Wait(0.6f);
 		Assert.Equal(0.6f, icon.color.a, 2);
+		Assert.Equal(0.6f, other.color.a, 2);
 		Play.Wait(0.8f);
 		Assert.Equal(0.6f, icon.color.a, 2);
 		Play.Wait(2f);

@@ -81,9 +81,14 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void TutorialCompletesOnce() {
+	public void TutorialCompletesOnceAlsoFromTheGroundsEnd() {
 		Play.Load("TutorialScene");
-		TutorialManager.Instance.StageComplete();
+		Play.UntilPlaying();
+		// the tutorial's ground has no end sprite: its end completes the tutorial and the world goes on
+		Assert.DoesNotContain("Exception", Play.Printed(delegate {
+			BgManager.Instance.End();
+			Play.Wait(0.1f);
+		}));
 		Assert.True(Saved().ClearedTutorial);
 		Saved().ClearedTutorial = false;
 		TutorialManager.Instance.StageComplete();

@@ -92,26 +92,26 @@ public class WorldTests
 		Transform stay = GameObject.Find("Stay").transform, piston = GameObject.Find("VerticalPiston").transform;
 		stay.parent.position = new Vector3(5f, 11f, 0f);
 		Transform explosion = Put("Explosion", 5f, 3f);
-		float low = 0f;
+		float low = 0f, stayed = 0f;
 		bool top = false;
 		for (int i = 0; i < 192; i++) {
 			EngineLoop.Frame();
+			if (i == 150) stayed = stay.localPosition.x;
 			low = Mathf.Min(low, piston.localPosition.y);
 			top |= Mathf.Abs(piston.localPosition.y - 2f) < 0.01f;
 		}
 		Assert.Equal(-2f, low, 0.01);
 		Assert.True(top);
-		Assert.Equal(-4f, stay.localPosition.x, 0.01);
+		Assert.Equal(-2f, stayed, 0.01);
 		At(explosion, 3f, 3f);
 		Assert.InRange(explosion.localScale.x, 1.05f, 1.5f);
 
 		Play.Wait(1.5f);
-		Assert.Equal(-4f, stay.localPosition.x, 0.01);
 		Assert.InRange(explosion.localScale.x, 1.5f, 2f);
 		Play.Wait(1f);
 		Assert.True(explosion == null);
 		Play.Wait(1.5f);
-		Assert.Equal(-8f, stay.localPosition.x, 0.01);
+		Assert.Equal(-6f, stay.localPosition.x, 0.01);
 	}
 
 	[Fact]
@@ -155,9 +155,9 @@ public class WorldTests
 		Transform throwing = Put("Throwing", 5f, 3f), ex = Put("ThrowingEx", -5f, 3f), moorning = Put("moorning", 10f, 12f);
 		Play.Wait(0.5f);
 		At(moorning, 8f, 12f);
-		// GimmickThrowingEx gives speed 1.5 and radius 6: the top of its arc after 0.75 s
+		// GimmickThrowingEx gives speed 1.5 and radius 6: the top of its arc to the right after 0.75 s
 		Play.Wait(0.25f);
-		At(ex, -11f, 9f);
+		At(ex, 1f, 9f);
 		Play.Wait(0.25f);
 		At(throwing, 3f, 5f);
 		Play.Wait(0.5f);
@@ -165,7 +165,7 @@ public class WorldTests
 		Play.Wait(1f);
 		Assert.False(throwing.GetComponent<GimmickThrowing>().enabled || ex.GetComponent<GimmickThrowing>().enabled);
 		At(throwing, 1f, 3f);
-		Assert.Equal(-17f, ex.position.x, 0.1);
+		Assert.Equal(7f, ex.position.x, 0.1);
 		Vector3 landed = ex.position;
 		Play.Wait(0.5f);
 		Assert.Equal(landed, ex.position);
@@ -237,6 +237,29 @@ public class WorldTests
 		Assert.Equal(48f + Character.Instance.transform.position.x, spawn.Progress, 0.01);
 		Play.Wait(4.5f);
 		Assert.Equal(2, spawn.getCurrentWaveId());
+
+		// the tutorial's last wave
+		LightsPersistence.Instance.LastAchievedWaveId = 3;
+		SceneManager.Instance.LoadScene("TutorialScene");
+		Play.UntilPlaying();
+		Play.Wait(4.5f);
+		Assert.Equal(3, GimmickSpawn.Instance.getCurrentWaveId());
+	}
+
+	[Fact]
+	public void EndlessWavesSpawnWithTheirOwnItems() {
+		Play.Load("Stage1Scene");
+		GimmickSpawn spawn = GimmickSpawn.Instance;
+		spawn.IsEndless = true;
+		foreach (Transform wave in spawn.transform) Object.Destroy(wave.gameObject);
+		EngineLoop.Frame();
+		spawn.SetInitWave(0);
+		Play.UntilPlaying();
+		Play.Wait(12f);
+		Assert.True(spawn.transform.childCount > 2);
+		foreach (Transform wave in spawn.transform) {
+			Assert.Equal(wave.name == "Wave2(Clone)", wave.FindChild("LargeFeather(Clone)") != null);
+		}
 	}
 
 	[Fact]

@@ -1,13 +1,10 @@
 // Stand-in for iTween (iTween): ValueTo runs an eased value on the target in scaled time and sends it by message.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
 	public enum EaseType { linear, easeOutQuad, easeInOutQuad, easeOutQuint }
-
-	static List<iTween> running = new List<iTween>();
 
 	Hashtable args;
 	float from, to, time = 1f, elapsed;
@@ -32,17 +29,13 @@ public class iTween : MonoBehaviour {
 		if (args.Contains("easetype")) {
 			tween.easeType = (EaseType)args["easetype"];
 		}
-		running.Add(tween);
 	}
 
-	public static void Stop() {
-		foreach (iTween tween in running) {
-			if (tween) {
-				tween.enabled = false;
-				Destroy(tween);
-			}
+	public static void Stop(GameObject target) {
+		foreach (iTween tween in target.GetComponents<iTween>()) {
+			tween.enabled = false;
+			Destroy(tween);
 		}
-		running.Clear();
 	}
 
 	public void Update() {
@@ -52,7 +45,6 @@ public class iTween : MonoBehaviour {
 		if (t < 1f) {
 			return;
 		}
-		running.Remove(this);
 		enabled = false;
 		Destroy(this);
 		Send("oncomplete", null);

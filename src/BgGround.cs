@@ -64,10 +64,10 @@ public class BgGround : BgBase
 		}
 
 		if (isEndTrigger) {	// エンド再生
-			if (endSprite == null && TutorialManager.Instance != null) {
-				TutorialManager.Instance.StageComplete();
-			}
 			if (endSprite == null) {
+				if (TutorialManager.Instance != null) {
+					TutorialManager.Instance.StageComplete();
+				}
 				isEndTrigger = false;
 				return;
 			}

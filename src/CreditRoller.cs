@@ -59,7 +59,7 @@ public class CreditRoller : MonoBehaviour {
 
 	IEnumerator FadeInCredit(float fiTime){
 		int i = 0;
-		float rate = 1.0f/fiTime * Time.deltaTime;
+		float rate;
 		Color spriteColor = Color.white;
 		spriteColor.a = 0.0f;
 		SpriteRenderer[] crdt = credits[creditIndex].gameObject.GetComponentsInChildren<SpriteRenderer>();
@@ -78,7 +78,7 @@ public class CreditRoller : MonoBehaviour {
 
 	IEnumerator FadeOutCredit(float foTime){
 		int i = 0;
-		float rate = 1.0f/foTime * Time.deltaTime;
+		float rate;
 		Color spriteColor = Color.white;
 		SpriteRenderer[] crdt = credits[creditIndex].gameObject.GetComponentsInChildren<SpriteRenderer>();
 		while(spriteColor.a > 0.0f){

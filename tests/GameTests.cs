@@ -1,8 +1,8 @@
-// One test a job (DESIGN.md "The jobs"), played through the scenes as the example builds them.
+// The game played scene by scene as the example builds them: each thing it does, from the title to the ending.
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
 	static Transform CharacterTransform() {
 		return GameObject.Find("Character").transform;
@@ -19,7 +19,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job01_TitleFadesInWithMusicAndATapGoesToStageSelect() {
+	public void TitleFadesInWithMusicAndATapGoesToStageSelect() {
 		Play.Load("TitleScene");
 		Play.Wait(1f);
 		AudioSource bgm = GameObject.Find("AudioManager").GetComponent<AudioSource>();
@@ -37,7 +37,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job01_TitleBackKeyAsksToQuit() {
+	public void TitleBackKeyAsksToQuit() {
 		Play.Load("TitleScene");
 		Play.Wait(1f);
 		Assert.Contains("Quit game?", Play.Printed(delegate { Play.Key(KeyCode.Escape); }));
@@ -52,7 +52,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job02_StageSelectShowsCardsByProgressAndPlaysTheFocusedOne() {
+	public void StageSelectShowsCardsByProgressAndPlaysTheFocusedOne() {
 		Play.Load("StageSelectScene", 2);
 		Play.Wait(1f);
 		StageSelectItem[] cards = Object.FindObjectsOfType<StageSelectItem>();
@@ -79,7 +79,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_CutsceneButtonLoadsTheStagesCutsceneAndRemembersTheStage() {
+	public void CutsceneButtonLoadsTheStagesCutsceneAndRemembersTheStage() {
 		Play.Load("StageSelectScene", 3);
 		Play.Wait(1f);
 		for (int i = 0; i < 3; i++) {
@@ -95,7 +95,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job04_OpeningRunsByItselfIntoTheTutorial() {
+	public void OpeningRunsByItselfIntoTheTutorial() {
 		Play.Load("Opening");
 		Play.Wait(20f);
 		Assert.True(GameObject.Find("shore").activeSelf);
@@ -104,7 +104,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job05_FlightEntersFloatsDivesAndDriftsWithTheSwipe() {
+	public void FlightEntersFloatsDivesAndDriftsWithTheSwipe() {
 		Play.Load("Stage1Scene");
 		Transform character = CharacterTransform();
 		Play.UntilPlaying();
@@ -130,7 +130,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job06_WorldScrollsSpawnsWavesAndSwitchesCollidersOnScreen() {
+	public void WorldScrollsSpawnsWavesAndSwitchesCollidersOnScreen() {
 		Play.Load("Stage1Scene");
 		Play.UntilPlaying();
 		Transform front = GameObject.Find("Front").transform.GetChild(0);
@@ -148,7 +148,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job07_FeathersAddEnergyObstaclesHitAndNoEnergyEndsTheGame() {
+	public void FeathersAddEnergyObstaclesHitAndNoEnergyEndsTheGame() {
 		Play.Load("Stage1Scene");
 		Play.UntilPlaying();
 		Transform hanger = GameObject.Find("Hanger").transform;
@@ -175,7 +175,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job08_ContinueAfterAnAdReplaysFromTheLastWave() {
+	public void ContinueAfterAnAdReplaysFromTheLastWave() {
 		Play.Load("Stage1Scene", 0);
 		Play.UntilPlaying();
 		Play.Wait(6f);
@@ -194,7 +194,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job09_PauseButtonPausesResumeResumesAndTheButtonFades() {
+	public void PauseButtonPausesResumeResumesAndTheButtonFades() {
 		Play.Load("Stage1Scene");
 		Play.UntilPlaying();
 		Play.Wait(2f);
@@ -219,7 +219,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_TheEndWaveCompletesTheStageSavesAndSendsTheEvent() {
+	public void TheEndWaveCompletesTheStageSavesAndSendsTheEvent() {
 		Play.Load("Stage1Scene", 0);
 		string printed = Play.Printed(delegate { Play.Wait(45f); });
 		Assert.Equal("StageSelectScene", Application.loadedLevelName);
@@ -228,7 +228,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_CompletingTheTutorialRecordsItAndGoesToStageSelect() {
+	public void CompletingTheTutorialRecordsItAndGoesToStageSelect() {
 		Play.Load("TutorialScene");
 		Play.Wait(40f);
 		Assert.Equal("StageSelectScene", Application.loadedLevelName);
@@ -236,7 +236,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_EndingRollsTheCreditsLandsThePigeonAndFadesToTheTitle() {
+	public void EndingRollsTheCreditsLandsThePigeonAndFadesToTheTitle() {
 		Play.Load("Ending");
 		string printed = Play.Printed(delegate { Play.Wait(110f); });
 		Assert.Contains("credit start", printed);
@@ -245,13 +245,13 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_FixedLabelShowsTheTextOfItsKey() {
+	public void FixedLabelShowsTheTextOfItsKey() {
 		Play.Load("TitleScene");
 		Assert.Equal("タップしてスタート", Play.Find<UILabel>("TapLabel").text);
 	}
 
 	[Fact]
-	public void Job14_DebugKeysChangeTheTimeScaleAndTheInputLogShowsAHold() {
+	public void DebugKeysChangeTheTimeScaleAndTheInputLogShowsAHold() {
 		Play.Load("Stage1Scene");
 		Play.Key(KeyCode.Alpha0);
 		Assert.Equal(0.9f, Time.timeScale, 3);
@@ -267,7 +267,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_LevelEditSwitchesBetweenWaveAndStageEditing() {
+	public void LevelEditSwitchesBetweenWaveAndStageEditing() {
 		EngineLoop.Reset();
 		GameObject wave = new GameObject("Wave");
 		wave.transform.parent = new GameObject("Stage").transform;
@@ -285,7 +285,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16_IconShowsHoldsAndFadesAndWindsFadeAway() {
+	public void IconShowsHoldsAndFadesAndWindsFadeAway() {
 		Play.Load("Stage1Scene");
 		UISprite icon = Play.Find<UISprite>("HintIcon");
 		UISprite other = ((GameObject)Object.Instantiate(icon.gameObject)).GetComponent<UISprite>();
@@ -308,7 +308,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16_RenderingLayersRandomAnimStartAndDestroyOnContact() {
+	public void RenderingLayersRandomAnimStartAndDestroyOnContact() {
 		Play.Load("Stage1Scene");
 		GameObject art = new GameObject("Art");
 		SpriteRenderer sprite = art.AddComponent<SpriteRenderer>();

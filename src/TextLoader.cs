@@ -19,7 +19,7 @@ public sealed class TextLoader // 今回はドキュメントないので単独 
 		var languageText = languageFile.text;
 		var separatedText = languageText.Split("$".ToCharArray());
 		loadedText = new Dictionary<string, string>();
-		for (int i = 0, length_1 = separatedText.Length; i < length_1; i++) {
+		for (int i = 0; i < separatedText.Length; i++) {
 			var keyValuePair = separatedText[i].Split('\t');
 			loadedText.Add(keyValuePair[0].Trim(System.Environment.NewLine.ToCharArray()), keyValuePair[1].Trim(System.Environment.NewLine.ToCharArray()));
 		}

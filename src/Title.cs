@@ -16,8 +16,8 @@ public class Title : MonoBehaviour
 		Instantiate(HOCKEYAPP_PREFAB_ANDROID);
 
 		// 2015/04/07 Android向けネイティブ通知ダイアログ SetActiveがだめなので気をつける
-		var ds = Instantiate(ANDROID_NATIVE_DIALOG_PREFAB);
-		ds.name = "AndroidNativeDialog";
+		var dialog = Instantiate(ANDROID_NATIVE_DIALOG_PREFAB);
+		dialog.name = "AndroidNativeDialog";
 
 		// 2014/11/28 SocialUtilityにて認証処理開始
 		SocialUtility.Instance.Auth(true);
